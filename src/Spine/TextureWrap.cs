@@ -1,0 +1,12 @@
+namespace Spine
+{
+    /// <summary>
+    /// Atlas texture wrap modes.
+    /// </summary>
+    public enum TextureWrap
+    {
+        MirroredRepeat,
+        ClampToEdge,
+        Repeat
+    }
+}

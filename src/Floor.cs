@@ -26,6 +26,7 @@ public class Floor {
 
         GenerateDecorationContents();
         GenerateTraps();
+        GenerateBonuses();
 
         // Every floor listens for position changes until Destroy runs.
         Level.FloorPositionChanged += OnFloorPositionChanged;
@@ -41,10 +42,19 @@ public class Floor {
 
     private void GenerateTraps() {
         AddSpikes(5);
-
+        AddAxe();
+        AddSaws();
     }
 
+    /// <summary>
+    /// At most two saws, one a wall, each with a 3 in 5 chance.
+    /// </summary>
     private void AddSaws() {
+        for (int i = 0; i < 2; i++) {
+            if (Random.Range(0, 5) > 1) {
+                List.Add(new CircularSaw(this, Random.Range(0, 10), 0.5f, i == 1));
+            }
+        }
     }
 
     private void AddAxe() {
@@ -130,9 +140,8 @@ public class Floor {
     /// </summary>
     internal bool RemoveReward() {
         var office = List.Find(d=> d.Prefab == "Shuriken");
-        // The entry leaves the list without calling Destroy, so it stays subscribed to the floor's
-        // events.
         List.Remove(office);
+        office?.Destroy();
 
         return office != null;
     }

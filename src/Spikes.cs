@@ -27,12 +27,10 @@ public class Spikes : MonoBehaviour, ITrap
 
     public bool isGunner { get { return canShoot; } set { var updated = canShoot; canShoot = value; if( updated != canShoot ) ChangeFireMode( value ); } }
 
-    /// <summary>
-    /// Turning Gunner off keeps the shooting mover; only Hide replaces it.
-    /// </summary>
     void ChangeFireMode( bool shootMode )
     {
         if( shootMode ) method = new TrapShoot( this, side, width, 7f );
+        else method = new TrapHide( this, side, width );
     }
 
     void OnPlayerDie( Transform trap )

@@ -25,6 +25,8 @@ public class TrapRoller : ITrapMethod
 
     public void Update()
     {
+        if( suspended ) return;
+
         // The ray length is half the trap width; the direction only says up or down.
         var array = Physics2D.RaycastAll( parent.transform.position, Vector2.up * height, width * .5f );
         Debug.DrawRay( parent.transform.position, Vector2.up * height * width * .5f, Color.green );

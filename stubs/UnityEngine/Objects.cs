@@ -13,6 +13,13 @@ namespace UnityEngine {
         }
 
         /// <summary>
+        /// The first component of that type on an active object.
+        /// </summary>
+        public static Object FindObjectOfType(System.Type type) {
+            return Engine.Active<Component>().FirstOrDefault(type.IsInstanceOfType);
+        }
+
+        /// <summary>
         /// Copies a GameObject with its children and components, named as Unity names clones.
         /// </summary>
         public static T Instantiate<T>(T original) where T : Object {

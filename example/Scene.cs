@@ -48,7 +48,7 @@ public class Scene
         Ninja = new GameObject("Ninja");
         Ninja.transform.position = new Vector3(0, -3.5f, -5);
         Ninja.AddComponent<Rigidbody2D>();
-        Box(Ninja, Ninja.transform.position, new Vector2(0.8f, 2));
+        Box(Ninja, Ninja.transform.position, new Vector2(0.6f, 1.2f));
         Ninja.AddComponent<NinjaController>();
         Ninja.AddComponent<Ninja>();
         var floorTitle = Ninja.AddComponent<FloorTitle>();
@@ -119,8 +119,7 @@ public class Scene
 
         var spike = Prefab("Spike");
         spike.AddComponent<Spikes>();
-        var spikeBlade = Blade(spike, new Vector2(0.6f, 0.8f));
-        spikeBlade.AddComponent<SpriteRenderer>().bounds = new Bounds(new Vector3(), new Vector3(0.6f, 0.8f, 0));
+        Blade(spike, new Vector2(0.4f, 0.5f)).AddComponent<SpriteRenderer>().bounds = new Bounds(new Vector3(), new Vector3(0.4f, 0.5f, 0));
         Set(level, "SpikePrefab", spike);
 
         var axe = Prefab("BigAxe");

@@ -77,7 +77,7 @@ public class JobTests : SceneTest
         Assert.Equal("jump_fast", Skeleton(host).AnimationName);
 
         var rightmost = Enumerable.Range(0, 60).Max(i => { host.Run("wait 0.02"); return Ninja(host).position.x; });
-        Assert.True(rightmost < 2.6f && Ninja(host).position.x < rightmost);
+        Assert.True(rightmost < 2.9f && Ninja(host).position.x < rightmost);
         Assert.Equal("idle_black", Skeleton(host).AnimationName);
 
         Ninja(host).position = new Vector3(0, 25, -5);
@@ -116,7 +116,7 @@ public class JobTests : SceneTest
         Ninja(host).position = spikes[0].position + new Vector3(side * 1.5f, 0, 0);
         host.Run("wait 0.02");
 
-        Ninja(host).position = spikes[0].position + new Vector3(side * 0.6f, 0, 0);
+        Ninja(host).position = spikes[0].position + new Vector3(side * 0.4f, 0, 0);
         host.Run("wait 0.5");
 
         Assert.Equal(GameStates.Die, GameState.State);

@@ -18,7 +18,7 @@ public class JobTests : SceneTest
 
         Assert.Equal("ShowLoginScreen", host.Scene.Screens["LoginScreen"].lastPlayed.name);
         Assert.True(alphas.Min() <= 3);
-        Assert.True(alphas.Last() > alphas.Min());
+        Assert.Contains(alphas.Zip(alphas.Skip(1)), pair => pair.Second == pair.First + 2);
     }
 
     [Fact]
@@ -77,7 +77,7 @@ public class JobTests : SceneTest
         Assert.Equal("jump_fast", Skeleton(host).AnimationName);
 
         var rightmost = Enumerable.Range(0, 60).Max(i => { host.Run("wait 0.02"); return Ninja(host).position.x; });
-        Assert.True(rightmost < 2.9f && Ninja(host).position.x < rightmost);
+        Assert.True(rightmost < 2.9f && Ninja(host).position.x < rightmost - 0.5f);
         Assert.Equal("idle_black", Skeleton(host).AnimationName);
 
         Ninja(host).position = new Vector3(0, 25, -5);
@@ -181,13 +181,18 @@ public class JobTests : SceneTest
     public void RestartPutsTheNinjaBackAndHidesPoolFronts()
     {
         var host = Play();
+        host.Run("tap");
+        host.Run("press MainGame.SetGameState Pause");
+        host.Run("wait 0.3");
+        var began = Ninja(host).position;
+        host.Run("press MainGame.SetGameState Game");
         Climb(host, 2);
         Assert.Equal(3, Shown(host, "BigAxe").Count());
 
         host.Run("press Level.Restart");
 
         Assert.Equal(GameStates.Restart, GameState.State);
-        Assert.Equal(new Vector3(0, -3.5f, -5).ToString(), Ninja(host).position.ToString());
+        Assert.Equal(began.ToString(), Ninja(host).position.ToString());
         Assert.Equal(0f, Camera.main.transform.position.y);
         Assert.Equal("idle_black", Skeleton(host).AnimationName);
         Assert.Equal(2, Shown(host, "BigAxe").Count());

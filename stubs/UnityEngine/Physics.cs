@@ -57,7 +57,11 @@ namespace UnityEngine {
                 body.transform.position += (Vector3)(body.velocity * step);
                 var own = body.GetComponent<Collider2D>();
 
-                foreach (var other in own == null ? new List<Collider2D>() : colliders) {
+                if (own == null) {
+                    continue;
+                }
+
+                foreach (var other in colliders) {
                     if (other.gameObject == body.gameObject || !other.gameObject.activeInHierarchy) {
                         continue;
                     }

@@ -9,11 +9,7 @@ namespace UnityEngine {
     public abstract class PropertyAttribute : Attribute { }
 
     public class HeaderAttribute : PropertyAttribute {
-        public readonly string header;
-
-        public HeaderAttribute(string header) {
-            this.header = header;
-        }
+        public HeaderAttribute(string header) { }
     }
 }
 

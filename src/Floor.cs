@@ -62,8 +62,8 @@ public class Floor {
     }
 
     /// <summary>
-    /// limit is never decreased, so count does not cap anything. Each of the 10 slots per wall gets
-    /// a spike with a 3 in 5 chance.
+    /// At most count spikes in all, the right wall first. Each of the 10 slots per wall gets a spike
+    /// with a 3 in 5 chance while the count lasts.
     /// </summary>
     private void AddSpikes(int count) {
         var limit = count;
@@ -72,12 +72,14 @@ public class Floor {
             if (Random.Range(0, 5) > 1 && limit > 0) {
                 // Here i is the height offset inside the floor, from 0 to 9.
                 List.Add(new Spike(this, i, 0.5f));
+                limit--;
             }
         }
 
         for (int i = 0; i < 10; i++) {
             if (Random.Range(0, 5) > 1 && limit > 0) {
                 List.Add(new Spike(this, i, 0.5f, true));
+                limit--;
             }
         }
     }

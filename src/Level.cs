@@ -76,8 +76,8 @@ public class Level : MonoBehaviour
     void Start() {
         pool = new DecorationPool();
 
-        // Sizes cap how many objects of a kind show at once. Spikes can reach 20 per floor across
-        // 3 active floors, which is more than the 50 in the pool.
+        // Sizes cap how many objects of a kind show at once. Spikes reach at most 5 per floor, 15
+        // across 3 active floors, within the 50 in the pool.
         pool.AddPool(WallBackPrefab, 6, background);
         pool.AddPool(FloorCapPrefab, 6, background);
         pool.AddPool(HallInWallPrefab, 5, background);

@@ -81,6 +81,7 @@ public class TowerTests : SceneTest
         var saws = floors.SelectMany(f => f.List.OfType<CircularSaw>()).ToList();
 
         Assert.All(floors, f => Assert.Single(f.List.OfType<BigAxe>()));
+        Assert.All(floors, f => Assert.InRange(f.List.OfType<Spike>().Count(), 0, 5));
         Assert.Contains(floors, f => f.List.Any(d => d is Shuriken));
         Assert.NotEmpty(saws);
         Assert.All(saws, s => Assert.Equal(2.6f, System.Math.Abs(s.Position.x)));

@@ -111,9 +111,9 @@ public class NinjaController : MonoBehaviour
     {
         if( GameState.State == GameStates.Game )
         {
-            // Tap is read in Update, where input is reliable, and used later in FixedUpdate for
-            // the physics jump.
-            touch = Input.GetMouseButtonDown( 0 );
+            // Tap is read in Update, where input is reliable, and kept until FixedUpdate uses it
+            // for the physics jump.
+            touch |= Input.GetMouseButtonDown( 0 );
             MoveBehaviour();
         }
     }
@@ -154,5 +154,6 @@ public class NinjaController : MonoBehaviour
     void ApplyForce()
     {
         rig.velocity = Vector2.up * jumpForce;
+        touch = false;
     }
 }

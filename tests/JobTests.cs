@@ -91,6 +91,18 @@ public class JobTests : SceneTest
     }
 
     [Fact]
+    public void TapFollowedByAFrameWithNoFixedStepStillJumps()
+    {
+        var host = Play();
+        Engine.Frame(Engine.Step / 2);
+        Input.buttonDown = true;
+        for (int frame = 0; frame < 3; frame++)
+            Engine.Frame(Engine.Step / 2);
+
+        Assert.True(host.Scene.Ninja.GetComponent<Rigidbody2D>().velocity.y > 0);
+    }
+
+    [Fact]
     public void FloorsAreBuiltAboveTheBestAndPlacedBesideThePlayer()
     {
         var host = Play();

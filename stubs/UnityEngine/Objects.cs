@@ -165,16 +165,17 @@ namespace UnityEngine {
     }
 
     /// <summary>
-    /// Not Unity's API: the host's loop. Frame runs one frame of 0.02 s as Unity orders it, Clear
-    /// empties the scene.
+    /// Not Unity's API: the host's loop. Frame runs one frame, of 0.02 s unless told, as Unity orders
+    /// it: the fixed steps of 0.02 s that its time has reached, then Update. Clear empties the scene.
     /// </summary>
     public static class Engine {
         public const float Step = 0.02f;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
+        static float fixedTime;
 
-        public static void Frame() {
-            Time.deltaTime = Step;
+        public static void Frame(float delta = Step) {
+            Time.deltaTime = delta;
 
             foreach (var o in objects.ToList()) {
                 if (o.activeInHierarchy) {
@@ -182,11 +183,14 @@ namespace UnityEngine {
                 }
             }
 
-            Send("FixedUpdate");
-            Physics2D.Simulate(Step);
+            for (fixedTime += delta; fixedTime >= Step; fixedTime -= Step) {
+                Send("FixedUpdate");
+                Physics2D.Simulate(Step);
+            }
+
             Send("Update");
 
-            Time.time += Step;
+            Time.time += delta;
             Input.buttonDown = false;
         }
 
@@ -194,6 +198,7 @@ namespace UnityEngine {
             objects.Clear();
             Physics2D.contacts.Clear();
             Time.time = 0;
+            fixedTime = 0;
             Input.buttonDown = false;
             Input.mousePosition = new Vector3();
         }

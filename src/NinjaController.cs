@@ -80,7 +80,7 @@ public class NinjaController : MonoBehaviour
         if( state == GameStates.Menu )
         {
             transform.position = new Vector3( 0, -3.5f, -5f );
-            rig.velocity = storedVelocity;
+            rig.velocity = storedVelocity = Vector2.zero;
             anim.state.TimeScale = 1f;
             SetAnimation( "idle_" + anim.skeleton.skin.name );
             Camera.main.transform.position = new Vector3( 0, 0, -21f );

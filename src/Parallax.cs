@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shifts a background layer on x toward the pointer; layers with z above 0 move the opposite way.
+/// Shifts a layer with z above 0 on x toward the pointer; the other layers move the opposite way.
 /// </summary>
 public class Parallax : MonoBehaviour
 {

@@ -100,6 +100,11 @@ public class Level : MonoBehaviour
         NinjaController.NinjaCollect += OnNinjaCollectReward;
     }
 
+    void OnDestroy() {
+        NinjaController.NinjaMoved -= OnPlayerMove;
+        NinjaController.NinjaCollect -= OnNinjaCollectReward;
+    }
+
     private void OnNinjaCollectReward(int floor) {
         gen.RemoveReward(floor);
     }

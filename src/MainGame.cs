@@ -7,6 +7,11 @@ public class MainGame : MonoBehaviour {
         NinjaController.NinjaDied += OnNinjaDie;
     }
 
+    void OnDestroy() {
+        GameState.GameStateChanged -= OnGameStateChanged;
+        NinjaController.NinjaDied -= OnNinjaDie;
+    }
+
     private void OnNinjaDie() {
         SetGameState("Die");
     }

@@ -28,6 +28,11 @@ public class MenuNavigation : MonoBehaviour
         GameState.GameStateChanged += OnGameStateChanged;
     }
 
+    void OnDestroy()
+    {
+        GameState.GameStateChanged -= OnGameStateChanged;
+    }
+
     private void OnGameStateChanged( GameStates state )
     {
         if( state == GameStates.Die )

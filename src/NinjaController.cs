@@ -44,6 +44,11 @@ public class NinjaController : MonoBehaviour
         GameState.GameStateChanged += OnGameStateChanged;
     }
 
+    void OnDestroy()
+    {
+        GameState.GameStateChanged -= OnGameStateChanged;
+    }
+
     internal void Push()
     {
         direction = direction == -1 ? 1 : -1;

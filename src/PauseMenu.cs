@@ -11,6 +11,11 @@ public class PauseMenu : MonoBehaviour
         GameState.GameStateChanged += OnGameStateChanged;
     }
 
+    void OnDestroy()
+    {
+        GameState.GameStateChanged -= OnGameStateChanged;
+    }
+
     private void OnGameStateChanged(GameStates state)
     {
         // The menu object is shown only while the state is Game and is hidden for every other

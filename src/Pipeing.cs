@@ -19,6 +19,11 @@ public class Pipeing : MonoBehaviour
         decay = UnityEngine.Random.Range( .5f, 2.5f );
     }
 
+    void OnDestroy()
+    {
+        NinjaController.NinjaMoved -= OnPlayerMove;
+    }
+
     void OnPlayerMove( NinjaController ninja, Vector3 position )
     {
         // lastPos starts at zero, so the first close move counts the whole y from the origin as

@@ -34,6 +34,13 @@ public class PlayerAccount : MonoBehaviour
         NinjaController.NinjaCollect += OnRewardCollected;
     }
 
+    private void OnDestroy()
+    {
+        Level.BestFloorUpdate -= OnBestFloorUpdated;
+        GameState.GameStateChanged -= OnGameStateChanged;
+        NinjaController.NinjaCollect -= OnRewardCollected;
+    }
+
     void OnRewardCollected( int floor )
     {
         Score++;

@@ -8,6 +8,11 @@ public class PlayerTracker : MonoBehaviour
         NinjaController.NinjaMoved += OnPlayerMove;
 	}
 
+    void OnDestroy()
+    {
+        NinjaController.NinjaMoved -= OnPlayerMove;
+    }
+
     void OnPlayerMove( NinjaController ninja, Vector3 position )
     {
         // The camera follows only at y 0 or above and stays centred on x 0.

@@ -25,6 +25,12 @@ public class Saws : MonoBehaviour, ITrap
         Traps.PlayerHasDied += OnPlayerDie;
     }
 
+    void OnDestroy()
+    {
+        NinjaController.NinjaMoved -= OnPlayerMove;
+        Traps.PlayerHasDied -= OnPlayerDie;
+    }
+
     /// <summary>
     /// The trap that killed the player freezes in place; all other traps slide out of view.
     /// </summary>

@@ -22,6 +22,11 @@ public class ScoreText : MonoBehaviour
         GameState.GameStateChanged += OnGameStateChanged;
     }
 
+    void OnDestroy()
+    {
+        GameState.GameStateChanged -= OnGameStateChanged;
+    }
+
     /// <summary>
     /// Every state change refreshes the label, whatever the new state is.
     /// </summary>

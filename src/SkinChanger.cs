@@ -36,6 +36,11 @@ public class SkinChanger : MonoBehaviour
         OnThemeApply( Ninja.CurrentTheme );
     }
 
+    void OnDestroy()
+    {
+        Ninja.ApplyTheme -= OnThemeApply;
+    }
+
     void OnThemeApply( string theme )
     {
         if( render != null )

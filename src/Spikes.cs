@@ -25,6 +25,12 @@ public class Spikes : MonoBehaviour, ITrap
         method = new TrapHide( this, side, width );
     }
 
+    void OnDestroy()
+    {
+        NinjaController.NinjaMoved -= OnPlayerMove;
+        Traps.PlayerHasDied -= OnPlayerDie;
+    }
+
     public bool isGunner { get { return canShoot; } set { var updated = canShoot; canShoot = value; if( updated != canShoot ) ChangeFireMode( value ); } }
 
     void ChangeFireMode( bool shootMode )

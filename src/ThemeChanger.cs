@@ -19,6 +19,11 @@ public class ThemeChanger : MonoBehaviour
         OnThemeApply( Ninja.CurrentTheme );
 	}
 
+    void OnDestroy()
+    {
+        Ninja.ApplyTheme -= OnThemeApply;
+    }
+
     void OnThemeApply( string theme )
     {
         if( anim != null ) anim.state.SetAnimation( 0, theme, true );

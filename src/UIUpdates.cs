@@ -20,6 +20,11 @@ public class UIUpdates : MonoBehaviour
         ScoreText.text = account.Score.ToString();
     }
 
+    void OnDestroy()
+    {
+        PlayerAccount.ScoreChanged -= OnScoreChanged;
+    }
+
     private void OnScoreChanged(int value)
     {
         ScoreText.text = value.ToString();

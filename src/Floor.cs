@@ -141,11 +141,11 @@ public class Floor {
     /// Removes only the first Shuriken entry. It returns false when the floor holds none.
     /// </summary>
     internal bool RemoveReward() {
-        var office = List.Find(d=> d.Prefab == "Shuriken");
-        List.Remove(office);
-        office?.Destroy();
+        var reward = List.Find(d=> d.Prefab == "Shuriken");
+        List.Remove(reward);
+        reward?.Destroy();
 
-        return office != null;
+        return reward != null;
     }
 
     internal void Destroy() {

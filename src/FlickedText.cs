@@ -5,7 +5,7 @@ public class FlickedText : MonoBehaviour
 {
     private Text text;
     private const int step = 2;
-    private int direction = 1 * -1;
+    private int direction = -1;
 
     void Start()
     {

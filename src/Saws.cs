@@ -57,7 +57,7 @@ public class Saws : MonoBehaviour, ITrap
     /// The mover is rebuilt only when the value changes, so setting the same value each frame keeps
     /// its state.
     /// </summary>
-    public bool isRoller { get { return canRoll; } set { var updated = canRoll; canRoll = value; if( updated != canRoll ) ChangeRollMode( value ); } }
+    public bool isRoller { get { return canRoll; } set { var old = canRoll; canRoll = value; if( old != canRoll ) ChangeRollMode( value ); } }
 
     void ChangeRollMode( bool isRoll )
     {

@@ -31,7 +31,7 @@ public class Spikes : MonoBehaviour, ITrap
         Traps.PlayerHasDied -= OnPlayerDie;
     }
 
-    public bool isGunner { get { return canShoot; } set { var updated = canShoot; canShoot = value; if( updated != canShoot ) ChangeFireMode( value ); } }
+    public bool isGunner { get { return canShoot; } set { var old = canShoot; canShoot = value; if( old != canShoot ) ChangeFireMode( value ); } }
 
     void ChangeFireMode( bool shootMode )
     {

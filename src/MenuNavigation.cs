@@ -45,10 +45,10 @@ public class MenuNavigation : MonoBehaviour
     /// The flag is written straight into interactable: true enables the buttons, false disables
     /// them.
     /// </summary>
-    void UnlockButtons( Transform screen, bool doLock )
+    void UnlockButtons( Transform screen, bool unlock )
     {
         var btns = screen.GetComponentsInChildren<UnityEngine.UI.Button>();
-        foreach( var btn in btns ) btn.interactable = doLock;
+        foreach( var btn in btns ) btn.interactable = unlock;
     }
 
     public void ShowDieScreen() { Play( screen["DieScreen"], "ShowDieScreen" ); }

@@ -33,7 +33,7 @@ public class NinjaController : MonoBehaviour
     /// <summary>
     /// Reverses direction and raises NinjaDied; Traps calls it on contact with a trap.
     /// </summary>
-    internal void Heart() { Push(); NinjaDied.Invoke(); }
+    internal void Hurt() { Push(); NinjaDied.Invoke(); }
     internal void Collect( int floor ) { NinjaCollect.Invoke( floor ); }
 
 

@@ -13,7 +13,7 @@ public class Traps : MonoBehaviour
     {
         if( collision.gameObject.GetComponentInParent< NinjaController >() != null )
         {
-            collision.gameObject.GetComponentInParent< NinjaController >().Heart();
+            collision.gameObject.GetComponentInParent< NinjaController >().Hurt();
             // Sends the parent transform, which the Saws and Spikes handlers compare with their
             // own.
             PlayerHasDied.Invoke( transform.parent );

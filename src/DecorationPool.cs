@@ -82,14 +82,14 @@ public class DecorationPool {
         pool.Add(poolObject.name, queue);
     }
 
-    public GameObject Instantiate(string repo, Vector3 position, Transform parent) {
+    public GameObject Instantiate(string prefab, Vector3 position, Transform parent) {
         GameObject obj = null;
 
-        if (pool.ContainsKey(repo)) {
+        if (pool.ContainsKey(prefab)) {
             // The object is taken from the front and put back at the end, so the queue size never
             // changes and the object stays in the pool while shown.
-            obj = pool[repo].Dequeue();
-            pool[repo].Enqueue(obj);
+            obj = pool[prefab].Dequeue();
+            pool[prefab].Enqueue(obj);
             // localPosition equals world position only while the parent transform sits at the
             // origin.
             obj.transform.localPosition = position;

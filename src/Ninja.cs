@@ -52,9 +52,9 @@ public class Ninja : MonoBehaviour
     {
         theme.Clear();
         // The "default" and "0" skins are skipped, so only selectable skins enter the list.
-        foreach( var ani in ninja.SkeletonDataAsset.GetSkeletonData( false ).skins )
-            if( ani.name != "0" && ani.name != "default" )
-                theme.Add( ani.name );
+        foreach( var skin in ninja.SkeletonDataAsset.GetSkeletonData( false ).skins )
+            if( skin.name != "0" && skin.name != "default" )
+                theme.Add( skin.name );
     }
 
     void OnCharListSelect( int side )

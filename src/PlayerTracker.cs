@@ -16,7 +16,6 @@ public class PlayerTracker : MonoBehaviour
     void OnPlayerMove( NinjaController ninja, Vector3 position )
     {
         // The camera follows only at y 0 or above and stays centred on x 0.
-        var pos = new Vector3( 0f, Mathf.Clamp( position.y, 0, float.PositiveInfinity ), transform.position.z );
-        transform.position = pos;
+        transform.position = new Vector3( 0f, Mathf.Clamp( position.y, 0, float.PositiveInfinity ), transform.position.z );
     }
 }

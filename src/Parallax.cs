@@ -21,7 +21,7 @@ public class Parallax : MonoBehaviour
     {
         if( GameState.State == GameStates.Game )
         {
-            var mousePos = ( Vector2 )cam.ScreenToWorldPoint( Input.mousePosition );
+            var mousePos = cam.ScreenToWorldPoint( Input.mousePosition );
             var border = 3.4f;
             // Maps pointer x across ±3.4 world units to an integer -100..100; for example x 1.7
             // gives 50.

@@ -20,9 +20,9 @@ public abstract class Decoration
 
     public string Id { get; private set; }
 
-    public static UnityEngine.Events.UnityAction<Decoration> DecorationCreated = delegate { };
-    public static UnityEngine.Events.UnityAction<Decoration> DecorationActivated = delegate { };
-    public static UnityEngine.Events.UnityAction<Decoration> DecorationDeactivated = delegate { };
+    public static UnityAction<Decoration> DecorationCreated = delegate { };
+    public static UnityAction<Decoration> DecorationActivated = delegate { };
+    public static UnityAction<Decoration> DecorationDeactivated = delegate { };
 
     public string Prefab { get; protected set; }
 

@@ -17,7 +17,7 @@ public class Floor {
         }
     }
 
-    public UnityEngine.Events.UnityAction<bool> FloorActiveStateChange = delegate { };
+    public UnityAction<bool> FloorActiveStateChange = delegate { };
     private List<List<Socket>> sockets = new List<List<Socket>>();
 
     public Floor(int index) {

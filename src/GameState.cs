@@ -3,7 +3,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static class GameState {
-    public static UnityEngine.Events.UnityAction<GameStates> GameStateChanged = delegate { };
+    public static UnityAction<GameStates> GameStateChanged = delegate { };
 
     private static GameStates state;
     /// <summary>

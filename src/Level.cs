@@ -60,8 +60,8 @@ public class Level : MonoBehaviour
     DecorationPool pool;
     FloorGenerator gen;
 
-    public static UnityEngine.Events.UnityAction<int> BestFloorUpdate = delegate { };
-    public static UnityEngine.Events.UnityAction<int> FloorPositionChanged = delegate { };
+    public static UnityAction<int> BestFloorUpdate = delegate { };
+    public static UnityAction<int> FloorPositionChanged = delegate { };
 
     public string log;
 

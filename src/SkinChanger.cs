@@ -10,7 +10,7 @@ public class SkinChanger : MonoBehaviour
 {
     [SerializeField] private SkinLine[] skins;
 
-    private UnityEngine.SpriteRenderer render;
+    private SpriteRenderer render;
     private Image image;
     private Dictionary< string, Sprite > skin = new Dictionary< string, Sprite >();
 

@@ -5,9 +5,10 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job, through the example's scene: commands in, then what a player would see.
+/// What the game does for a player, one test each, through the example's scene: commands in, then
+/// what a player would see.
 /// </summary>
-public class JobTests : SceneTest
+public class GameTests : SceneTest
 {
     [Fact]
     public void StartShowsLoginAndFlicksTheTapText()

@@ -20,8 +20,8 @@ public class DecorationPool {
     /// On Restart only the front object of each queue is hidden and moved to the back. Any other
     /// objects from that pool stay as they are.
     /// </summary>
-    private void OnGameStateChanged(GameStates arg0) {
-        if (arg0 == GameStates.Restart) {
+    private void OnGameStateChanged(GameStates state) {
+        if (state == GameStates.Restart) {
             foreach (var queue in pool.Values) {
                 // Dequeue throws on an empty queue, so every registered pool needs a count of at
                 // least 1.

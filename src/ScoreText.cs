@@ -30,7 +30,7 @@ public class ScoreText : MonoBehaviour
     /// <summary>
     /// Every state change refreshes the label, whatever the new state is.
     /// </summary>
-    private void OnGameStateChanged(GameStates arg0)
+    private void OnGameStateChanged(GameStates state)
     {
         SetValues(account.BestScore, account.BestFloor);
     }
